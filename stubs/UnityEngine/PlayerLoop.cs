@@ -131,8 +131,7 @@ namespace UnityEngine
             {
                 if (routine.MoveNext())
                 {
-                    WaitForSeconds wait = routine.Current as WaitForSeconds;
-                    jobs.Add((owner, null, routine, step + (wait == null ? 1 : Steps(wait.seconds))));
+                    jobs.Add((owner, null, routine, step + Steps(((WaitForSeconds)routine.Current).seconds)));
                 }
             }
             catch (Exception e)
