@@ -47,8 +47,9 @@ public class Down : MonoBehaviour
     void OnMouseDown() 
     {
         x = true;
-        // Exact float equality means the player has reached the walk target set by Touch_move.
-        if (player.transform.position.x==move.pos.x) {
+        // Exact float equality means the player has reached the walk target set by Touch_move;
+        // pause means a prompt is still being typed into the shared text box.
+        if (player.transform.position.x==move.pos.x&&!move.pause) {
             move.pause = true;
             st = "this door opens a finger print";
             txt.text = string.Empty;

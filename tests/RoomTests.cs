@@ -147,8 +147,10 @@ public class RoomTests
         room.Play("hold finger_door");
         room.Play("wait 2");
         room.Play("release");
-        room.Play("wait 6");
+        room.Play("tap finger_door");
+        room.Play("wait 7");
         Assert.Equal("this door opens a finger print", room.move.txt.text);
+        Assert.False(room.move.pause);
         Assert.False(room.finger.laser.activeSelf);
         Assert.False(door.GetComponent<Animator>().enabled);
 
