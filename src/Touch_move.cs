@@ -108,7 +108,7 @@ public class Touch_move : MonoBehaviour
                
                 // Requires the highlighted slot to hold the hand sprite; the painting takes that
                 // sprite.
-                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite.name == "hand")
+                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite && Item1.item[SELECT.number].sprite.name == "hand")
                 {
 
                     object1.GetComponent<SpriteRenderer>().sprite = Item1.item[SELECT.number].sprite;
@@ -160,7 +160,7 @@ public class Touch_move : MonoBehaviour
             else if (object1.name == "door_opening0001@3x")
             {
 
-                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite.name== "hud_keyBlue")
+                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite && Item1.item[SELECT.number].sprite.name== "hud_keyBlue")
                 {
 
                     object1.GetComponent<Animator>().enabled = true;
@@ -171,7 +171,7 @@ public class Touch_move : MonoBehaviour
 
                 // door1 only accepts the key once animdoor is enabled, so the first door must be
                 // opened first.
-                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite.name== "hud_keyBlue"&& animdoor.enabled == true)
+                if (SELECT.select_item[SELECT.number].enabled && Item1.item[SELECT.number].sprite && Item1.item[SELECT.number].sprite.name== "hud_keyBlue"&& animdoor.enabled == true)
                 {
 
                     object1.GetComponent<Animator>().enabled = true;

@@ -104,6 +104,8 @@ public class RoomTests
     [Fact]
     public void PaintingTakesTheSelectedHandAndLaterSlotsMoveLeft()
     {
+        room.Play("select 3");
+        Visit("painting");
         Visit("hud_keyBlue");
         Visit("hand");
         Visit("planeRed3");
