@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI; 
 /// <summary>
 /// Holds the four inventory slot images and the sprites that pickups place in them.
 /// </summary>
