@@ -12,33 +12,33 @@ public class select : MonoBehaviour
     /// <summary>
     /// Values outside 0 to 3 still update number, but no highlight changes.
     /// </summary>
-    public void selected (int a)
+    public void selected (int slot)
     {
-        number = a;
+        number = slot;
         // Only the chosen slot's highlight is enabled; Touch_move checks this before an item can
         // be used.
-        if (a==0)
+        if (slot==0)
         {
             select_item[0].enabled = true;
             select_item[1].enabled = false;
             select_item[2].enabled = false;
             select_item[3].enabled = false;
         }
-        else if (a == 1)
+        else if (slot == 1)
         {
             select_item[1].enabled = true;
             select_item[0].enabled = false;
             select_item[2].enabled = false;
             select_item[3].enabled = false;
         }
-        else if (a==2)
+        else if (slot==2)
         {
             select_item[2].enabled = true;
             select_item[1].enabled = false; 
             select_item[0].enabled = false; 
             select_item[3].enabled = false; 
         }
-        else if (a == 3)
+        else if (slot == 3)
         {
             select_item[3].enabled = true;
             select_item[1].enabled = false;
