@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job played through the room as the example builds it.
+/// Each thing the room does, played through the room as the example builds it.
 /// </summary>
 public class RoomTests
 {
